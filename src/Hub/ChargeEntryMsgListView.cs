@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Welnenix.GUI;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,6 @@
 using DalnoBex.DalnoBexModel;
-using Welnenix.Platform.Contracts;
-using Welnenix.Platform.Model;
+using LegacyLaunch = Welnenix.Platform.Types.LegacyLaunch;
 using Welnenix.Platform.Types;
-using Welnenix.UI.View;
-using PrileVia.User;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -77,7 +74,7 @@ namespace DalnoBex.Modules.MovePatientCredit
 
 		internal override Task OnViewCreatedAsync()
 		{
-			User = GalraNixInterface.GetLoggedInUser_1();
+			User = LtCoreInterface.GetLoggedInUser_1();
 			string json = ObjectStorage.Load(ObjStorageClassName, "UserSettings", User);
 			Settings = json == null ? new UserSettings() : JsonConvert.DeserializeObject<UserSettings>(json);
 			return base.OnViewCreatedAsync();
@@ -113,7 +110,7 @@ namespace DalnoBex.Modules.MovePatientCredit
 
 		internal void OnSrcChartLookup(string chartNo)
 		{
-			string selectedChartNo = GalraNixInterface.LaunchLegacyLookupDialog_1(LegacyLaunch.LookupType.Patient, View.Form, chartNo, false);
+			string selectedChartNo = LtCoreInterface.LaunchLegacyLookupDialog_1(LegacyLaunch.LookupType.Patient, View.Form, chartNo, false);
 			if (string.IsNullOrWhiteSpace(selectedChartNo) == false)
 				this.LoadSrcChart(selectedChartNo);
 			View.DrawSrcChart();
@@ -121,7 +118,7 @@ namespace DalnoBex.Modules.MovePatientCredit
 
 		internal void OnDestChartLookup(string chartNo)
 		{
-			string selectedChartNo = GalraNixInterface.LaunchLegacyLookupDialog_1(LegacyLaunch.LookupType.Patient, View.Form, chartNo, false);
+			string selectedChartNo = LtCoreInterface.LaunchLegacyLookupDialog_1(LegacyLaunch.LookupType.Patient, View.Form, chartNo, false);
 			if (string.IsNullOrWhiteSpace(selectedChartNo) == false)
 				this.LoadDestChart(selectedChartNo);
 			View.DrawDestChart();
@@ -158,7 +155,7 @@ namespace DalnoBex.Modules.MovePatientCredit
 						}
 					}
 					sb.Insert(0, string.Format("{0:F2}: Move To ", TotalCredit - TotalRemaining));
-					GalraNixInterface.AuditLog_1(src.ChartNo, src.BillingNo, ATI_MOVE_PATIENT_CREDIT, ATL_MOVE_PATIENT_CREDIT, sb.ToString());
+					LtCoreInterface.AuditLog_1(src.ChartNo, src.BillingNo, ATI_MOVE_PATIENT_CREDIT, ATL_MOVE_PATIENT_CREDIT, sb.ToString());
 
 					ReloadDestChart();
 					ReloadSrcChart();

@@ -555,7 +555,7 @@ namespace LibCLR
    // - throws KeyNotFoundException if not found
    static class MemberAccess
    {
-      public static object Get(object obj, string memberName)
+      public static object Get(this object obj, string memberName)
       {
          // 1. test obj members
          BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public;
@@ -616,7 +616,7 @@ namespace LibCLR
          // 5. note error
          throw new KeyNotFoundException($"{nameof(MemberAccess)}:{nameof(MemberAccess.Set)} - '{memberName}' not found in type '{obj.GetType().Name}'");
       }
-      public static bool HasMember(object obj, string memberName)  // test if obj type includes named member
+      public static bool HasMember(this object obj, string memberName)  // test if obj type includes named member
       {
          BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public;
          return obj.GetType().GetMember(memberName, MemberTypes.Field | MemberTypes.Method | MemberTypes.Property, flags)

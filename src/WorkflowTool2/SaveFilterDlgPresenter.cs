@@ -1,4 +1,5 @@
 using DalnoBex.DalnoBexModel;
+using Welnenix.GUI;
 using System;
 using System.Collections.Generic;
 

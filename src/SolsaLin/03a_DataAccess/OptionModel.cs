@@ -18,7 +18,7 @@ namespace DalnoBex.Modules.ARTool2
         [JsonIgnore]
         public static string[] StartLevels_Patient = { "Provider", "Responsible Party", "Patient", "Billing" };
         [JsonIgnore]
-        public static string[] InsuranceTypes = RaldeRia.GetTranslateTable(Welnenix.Legacy.TranslateTable.InsuranceType);
+        public static string[] InsuranceTypes = LtCoreInterface.GetTranslateTable(Welnenix.Legacy.TranslateTable.InsuranceType);
 
         private const int MaxFilterTextLen = 50;
 

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Welnenix.Platform.Types;
-using static LibCLR.GuiAide;
 
 
 namespace DalnoBex.Modules.ChargeEntryMsg

@@ -3,9 +3,6 @@ using System;
 using System.Windows.Forms;
 using Welnenix.Platform.Types;
 using Welnenix.GUI;
-using LibCLR.GUI;
-using DalnoBex.GUI;
-using Welnenix.Grid;
 using Welnenix.Platform.Types.LegacyLaunch;
 
 namespace DalnoBex.Modules.ChargeEntryMsg

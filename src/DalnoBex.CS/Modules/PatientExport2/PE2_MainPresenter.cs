@@ -1,4 +1,5 @@
 using System;
+using Welnenix.GUI;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -10,7 +11,7 @@ using Welnenix.Legacy;
 using Welnenix.Platform;
 using Microsoft.Win32;
 using LibCLR;
-using static DalnoBex.DalnoBexModel;
+using DalnoBex.DalnoBexModel;
 
 namespace DalnoBex.Modules.PatientExport2
 {

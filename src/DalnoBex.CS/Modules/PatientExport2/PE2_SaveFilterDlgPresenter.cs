@@ -1,5 +1,6 @@
 using System.Linq;
-using static DalnoBex.DalnoBexModel;
+using Welnenix.GUI;
+using DalnoBex.DalnoBexModel;
 
 namespace DalnoBex.Modules.PatientExport2
 {

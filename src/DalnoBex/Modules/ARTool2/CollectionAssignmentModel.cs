@@ -4,7 +4,6 @@ using System.Data;
 using Welnenix.DataAccessLayer;
 using System.Windows.Forms;
 using Welnenix.Platform.Types.ARTool2;
-using Welnenix.Platform.Lib;
 
 namespace DalnoBex.Modules.ARTool2
 {

@@ -1,4 +1,6 @@
 using System;
+using LegacyLaunch = Welnenix.Platform.Types.LegacyLaunch;
+using Welnenix.GUI;
 using System.IO;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,13 +11,8 @@ using System.Threading.Tasks;
 
 using Welnenix.Platform;
 using Welnenix.Platform.Types;
-using WelnenixLib;
-using Welnenix.Reporting;
-using Welnenix.DOMModel;
 using Welnenix.Security;
-using Welnenix.SqlLib;
 using Welnenix.DataAccessLayer;
-using DalnoBex.Reports;
 using Microsoft.Win32;
 using DalnoBex.DalnoBexModel;
 

@@ -1,14 +1,13 @@
 using System;
+using LegacyLaunch = Welnenix.Platform.Types.LegacyLaunch;
+using Welnenix.GUI;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using LibCLR;
 using Welnenix.DataAccessLayer;
-using Welnenix.MobileSupport;
 using Welnenix.Platform.Types;
 using Welnenix.Platform.Types.ARTool2;
-using Welnenix.Services;
-using Welnenix.SqlBuilder;
 using DalnoBex.Properties;
 
 namespace DalnoBex.Modules.ARTool2

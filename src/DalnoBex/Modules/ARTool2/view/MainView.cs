@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using Welnenix.Csla.ModuleEngine;
-using DalnoBex.BizObjects.Common;
 using Welnenix.GUI;
 using DalnoBex.Modules.ARTool2;
 
