@@ -26,7 +26,8 @@ namespace Welnenix
 		{
 			Text = "Welnenix";
 			IsMdiContainer = true;
-			WindowState = FormWindowState.Maximized;
+			StartPosition = FormStartPosition.Manual;
+			Bounds = new System.Drawing.Rectangle(0, 0, 1200, 860);
 			var menu = new MenuStrip();
 			var modules = new ToolStripMenuItem("&Modules");
 			modules.DropDownItems.Add("&A/R Tracking", null, (s, a) => Run(MainPresenter.Launch));
