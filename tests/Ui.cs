@@ -23,6 +23,8 @@ namespace DalnoBex.Tests
 		{
 			var views = new TestViewFactory();
 			Inst = views;
+			// Continuations of the presenters' awaits come back to this thread, as in the program.
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			return views;
 		}
 
@@ -67,6 +69,16 @@ namespace DalnoBex.Tests
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+		}
+
+		/// <summary>
+		/// Pumps messages until a shown form of type T is ready, and returns it.
+		/// </summary>
+		public static T Open<T>(Func<T, bool> ready) where T : Form
+		{
+			T form = null;
+			Pump(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && ready(f))) != null);
+			return form;
 		}
 
 		public static T Ctl<T>(Control parent, string name) where T : Control

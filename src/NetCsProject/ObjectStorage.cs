@@ -105,6 +105,7 @@ namespace DalnoBex.DalnoBexModel
                 if (stmt.Update("ObjectStorage", updateData) == 0)
                     stmt.Insert("ObjectStorage", updateData);
 
+                tran.End(true);
                 return true;
             }
         }
