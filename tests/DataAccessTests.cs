@@ -67,7 +67,7 @@ namespace DalnoBex.Tests
 				Assert.False(stmt.ReOpen());
 
 				stmt.AddPar("key", "test.c");
-				stmt.AddPar("val", null);
+				stmt.AddPar("val", "changed");
 				Assert.Equal(1, stmt.Exec("update [LTC_GT] set [val] = @val where [key] = @key"));
 				Assert.False(stmt.HasPar("key"));
 				stmt.RebindPars();
@@ -78,7 +78,7 @@ namespace DalnoBex.Tests
 				Assert.Equal(1, stmt.Update("LTC_GT", "*key", "test.a", "val", 'X'));
 				Assert.Equal(0, stmt.Update("LTC_GT", "*key", "test.none", "val", "Y"));
 
-				stmt.Open("select [val], 12.5 num, getdate() now from [LTC_GT] where [key] = 'test.c'");
+				stmt.Open("select cast(null as varchar(10)) [val], 12.5 num, getdate() now");
 				Assert.Null(stmt.S("val"));
 				Assert.Equal("none", stmt.S("val", "none"));
 				Assert.Equal(0, stmt.I("val"));
@@ -88,8 +88,11 @@ namespace DalnoBex.Tests
 				Assert.Equal(DateTime.Today, stmt.T("now").Date);
 				Assert.False(stmt.HasFld("missing"));
 
-				stmt.Open("select [val] from [LTC_GT] where [key] = 'test.a'");
+				stmt.Open("select [val] from [LTC_GT] where [key] in ('test.a', 'test.b') order by [key]");
 				Assert.Equal("X", stmt.S("val"));
+				stmt.Read();
+				stmt.Read();
+				Assert.Equal("changed", stmt.S("val"));
 			}
 		}
 

@@ -47,7 +47,7 @@ namespace DalnoBex
 
 		public static Dictionary<string, object> GetRecordDefaults(string table)
 		{
-			var vals = new Dictionary<string, object>();
+			var vals = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 			using (var con = DalnoBex.NewPracticeCon(true))
 			using (var stmt = con.NewStmt())
 			using (var defStmt = con.NewStmt())
