@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DalnoBex.Modules.ChargeEntryMsg;
+using Welnenix.Platform.Types.ChargeEntryMsg;
 using Xunit;
 
 namespace DalnoBex.Tests
@@ -101,6 +102,50 @@ namespace DalnoBex.Tests
 			Assert.StartsWith("TESTER|", LockVal());
 			list.Close();
 			Assert.Null(LockVal());
+		}
+
+		static ChargeEntryMsgModel.Rule Rule(string message, Action<ChargeEntryMsgModel.Rule> set)
+		{
+			var rule = new ChargeEntryMsgModel.Rule { Message = message };
+			set(rule);
+			return rule;
+		}
+
+		static BillingData_1 Billing(string fac, string[] insCodes, params (string tranCode, DateTime dos)[] lines)
+		{
+			var data = new BillingData_1 { Fac = fac, Loc = "OFF1", BillingProv = "DR01", InsCode = insCodes };
+			foreach (var line in lines)
+				data.Lines.Add(new LineData_1 { TranCode = line.tranCode, LineProv = "DR02", DateOfService = line.dos });
+			return data;
+		}
+
+		[Fact]
+		public void ChargeEntryCheckShowsTheMessagesOfMatchingActiveRules()
+		{
+			var views = TestViewFactory.Install();
+			ChargeEntryMsgModel.SaveRules(new List<ChargeEntryMsgModel.Rule>
+			{
+				Rule("header", r => { r.Facs.Add("MAIN"); r.Locs.Add("off1"); r.HdrProvs.Add("DR01"); }),
+				Rule("secondary BCBS", r => { r.InsCodes.Add("BCBS"); r.InsPrio = 2; }),
+				Rule("primary BCBS", r => { r.InsCodes.Add("BCBS"); r.InsPrio = 1; }),
+				Rule("HMO", r => r.InsCats.Add("HMO")),
+				Rule("same day", r => { r.TranCodes1.Add("99213"); r.TranCodes2.Add("LAB"); }),
+				Rule("inactive", r => r.Inactive = true),
+				Rule("never", r => r.TranCodes1.Add("X999")),
+			});
+			var day = new DateTime(2026, 3, 2);
+
+			views.Answers.Enqueue(ViewFactory.ModalResult.Cancel);
+			Assert.False(ChargeEntryMsgModel.RunRules(Billing("MAIN", new[] { "AETNA", "BCBS", "" }, ("99213", day), ("LAB", day))));
+			var shown = Assert.Single(views.Messages);
+			foreach (var message in new[] { "header", "secondary BCBS", "HMO", "same day" })
+				Assert.Contains(message + "\r\n", shown);
+			foreach (var message in new[] { "primary BCBS", "inactive", "never" })
+				Assert.DoesNotContain(message, shown);
+
+			views.Messages.Clear();
+			Assert.True(ChargeEntryMsgModel.RunRules(Billing("NORTH", new[] { "MCR", "", "" }, ("99213", day), ("LAB", day.AddDays(1)))));
+			Assert.Empty(views.Messages);
 		}
 	}
 }
