@@ -354,7 +354,7 @@ namespace DalnoBex.Modules.PatientExport2
 			for (int i = 1; i <= 5; i++)
 			{
 				sql.AppendFormat("{0}p.[Hold Code {1}] in(select * from fnL_GetRangeList(@holdCodes))",
-					i == 1 ? "" : Filters.HoldCodesInclude ? " or " : " and not ", i);
+					i == 1 ? (Filters.HoldCodesInclude ? "" : "not ") : Filters.HoldCodesInclude ? " or " : " and not ", i);
 			}
 			sql.Append(')');
 		}
