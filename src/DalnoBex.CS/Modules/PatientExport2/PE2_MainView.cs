@@ -1,6 +1,5 @@
 using LibCLR;
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -31,18 +30,6 @@ namespace DalnoBex.Modules.PatientExport2
                 RenderingProvsInclude, ReferringPhysInclude, HoldCodesInclude, BillStatusCodesInclude, ArStatusesInclude, ArTasksInclude,
                 PriInsurancesInclude, SecInsurancesInclude, TerInsurancesInclude, TranCodesInclude, DiagCodesInclude, FacilitiesInclude, LocationsInclude })
                 Binder.SetLoadToCtlsTransform(ctl, v => !(bool)v).SetSaveToModelTransform(ctl, v => !(bool)v);
-            // the binder parses int text boxes without validating them
-            Binder.PreValidate = vo => {
-                foreach (var ctl in new[] { AgeFrom, AgeTo, BirthMonthFrom, BirthDayFrom, BirthMonthTo, BirthDayTo })
-                    if (ctl.Text.Trim() != "" && !int.TryParse(ctl.Text.Trim(), NumberStyles.None, null, out _))
-                    {
-                        ViewFactory.Inst.ShowError("Please enter a whole number.");
-                        ctl.Focus();
-                        return false;
-                    }
-                return true;
-            };
-
             SavedFiltersCtl.SelectedIndexChanged += (s, a) => {
                 // LoadFilterList selects the current filter; only another choice loads one
                 if (SavedFiltersCtl.SelectedItem is string name && name != Presenter.Filters.FilterName)
