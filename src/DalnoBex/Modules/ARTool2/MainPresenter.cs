@@ -1129,9 +1129,9 @@ namespace DalnoBex.Modules.ARTool2
 			AddListFilt (s, Options.PatHoldCodes, Options.PatHoldCodesInclude, "parPatientHoldCodeList");
 			AddListFilt (s, Options.BillStatusCodes, Options.BillStatusCodesInclude, "parBillingStatusCodeList");      // Billing Status is a choice
 
-			if (Options.BalanceFrom != -1.00M)
+			if (Options.BalanceFrom != decimal.MinValue)
 				s.AddPar ("parBalanceFrom", Options.BalanceFrom);
-			if (Options.BalanceTo != -1.00M)
+			if (Options.BalanceTo != decimal.MinValue)
 				s.AddPar ("parBalanceTo", Options.BalanceTo);
 			AddListFilt (s, Options.PatArStatuses, Options.PatArStatusesInclude, "parPatArStatusList");
 			AddListFilt (s, Options.BillArStatuses, Options.BillArStatusesInclude, "parBillArStatusList");
