@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -21,6 +22,7 @@ namespace DalnoBex.Tests
 
 		public static TestViewFactory Install()
 		{
+			CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 			var views = new TestViewFactory();
 			Inst = views;
 			// Continuations of the presenters' awaits come back to this thread, as in the program.

@@ -1,6 +1,8 @@
 // Stand-in for the Welnenix host program: its MDI main window, a menu that starts each module,
 // and Save Billing, which runs the charge entry check on a billing of the practice database.
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using DalnoBex.Modules.ARTool2;
 using DalnoBex.Modules.ChargeEntryMsg;
@@ -15,6 +17,8 @@ namespace Welnenix
 		[STAThread]
 		static void Main()
 		{
+			// The practices run Welnenix with US settings (dates M/D/Y, dollars).
+			CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 			Application.EnableVisualStyles();
 			Application.Run(new MainForm());
 		}

@@ -290,6 +290,7 @@ namespace DalnoBex.Modules.MovePatientCredit
       public decimal Apply;
       public decimal Prepay;
       public decimal Balance;
+      internal int Item;
       internal DestBillRow BillRow;
       internal DestLineRow(DestBillRow billRow)
       {
@@ -303,7 +304,7 @@ namespace DalnoBex.Modules.MovePatientCredit
         {
           ltStmt.AddPar("billNo", billRow.BillingNo);
           ltStmt.Open(@"
-select bd.[Service Date 1], bd.[Transaction Code], bd.[Provider Code], bd.[Detail Note],
+select bd.[Item], bd.[Service Date 1], bd.[Transaction Code], bd.[Provider Code], bd.[Detail Note],
        case 
        when bd.[Payment ID] = 0 then [Extended] 
        else 0
@@ -322,6 +323,7 @@ order by bd.[Item]
             lineRow.Payments = -ltStmt.D("Payments", 0M);
             lineRow.Prepay = -ltStmt.D("Prepay", 0M);
             lineRow.Balance = lineRow.Charges - lineRow.Payments - lineRow.Prepay;
+            lineRow.Item = ltStmt.I("Item");
             lines.Add(lineRow);
           }
         }
@@ -481,7 +483,7 @@ order by bd.[Item]
               if (line.Apply != 0M)
               {
                 destAmount += line.Apply;
-                addDestBilllingDetail(destBill, line.Apply, i);
+                addDestBilllingDetail(destBill, line.Apply, line.Item);
               }
             }
           if (destAmount != 0M)
