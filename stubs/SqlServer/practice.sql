@@ -783,9 +783,8 @@ f as (
 	and ar_list_ok(array[p."patient type"], p_pattype, p_pattype_x)
 	and ar_list_ok(array[p."hold code 1", p."hold code 2", p."hold code 3", p."hold code 4", p."hold code 5"], p_hold, p_hold_x)
 	and ar_list_ok(array[bh."billing status code"], p_bstat, p_bstat_x)
-	-- decimal.MinValue: OptionModel's "not used"
-	and (p_bal_from is null or p_bal_from = -79228162514264337593543950335 or b.total >= p_bal_from)
-	and (p_bal_to is null or p_bal_to = -79228162514264337593543950335 or b.total <= p_bal_to)
+	and (p_bal_from is null or b.total >= p_bal_from)
+	and (p_bal_to is null or b.total <= p_bal_to)
 	and ar_list_ok(array[p."collection status"], p_patar, p_patar_x)
 	and ar_list_ok(array[bh."collection status"], p_billar, p_billar_x)
 	and (p_svc_from is null and p_svc_to is null or b.svc_ok)
