@@ -83,6 +83,12 @@ namespace DalnoBex.Tests
 			return form;
 		}
 
+		public static void Wait(System.Threading.Tasks.Task task)
+		{
+			Pump(() => task.IsCompleted);
+			task.GetAwaiter().GetResult();
+		}
+
 		public static T Ctl<T>(Control parent, string name) where T : Control
 		{
 			return (T)Welnenix.GUI.Util.FindControl(parent, name);
