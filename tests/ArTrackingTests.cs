@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DalnoBex.DalnoBexModel;
 using DalnoBex.Modules.ARTool2;
 using Welnenix.DataAccessLayer;
 using Xunit;
@@ -12,8 +13,9 @@ namespace DalnoBex.Tests
 {
 	public class ArTrackingTests
 	{
-		internal static MainView Open()
+		internal static MainView Open(OptionModel options = null)
 		{
+			ObjectStorage.Save(MainPresenter.OptionStorageClass, MainPresenter.LastFilterDataKey, "TESTER", "TESTER", (options ?? new OptionModel()).Serialize());
 			MainPresenter.Launch();
 			var view = Ui.Open<MainView>(v => v.Presenter.ResultGroups.Count > 0 && v.Presenter.ResultGroups[0].Values != null && !v.UseWaitCursor);
 			Application.DoEvents();
