@@ -169,8 +169,6 @@ namespace SqlServerStandIn
                     {
                         t[j + 4].Pre = t[i].Pre;
                         t.RemoveRange(i, j + 4 - i);
-                        if (W(t, i, "drop") && W(t, i + 1, "table"))
-                            t.InsertRange(i + 2, new[] { T("if"), T("exists") });   // the guard's meaning
                         i--;
                     }
                 }
