@@ -86,6 +86,8 @@ namespace DalnoBex.Tests
 			try
 			{
 				Assert.Equal(25m, p.TotalCredit);
+				p.LoadDestChart("NOPE");
+				p.LoadDestChart("P0002");
 				p.LoadDestChart("P0001");
 				Assert.False(p.CommitAmount("-5", 0, -1));
 				Assert.False(p.CommitAmount("abc", 0, -1));
@@ -95,6 +97,8 @@ namespace DalnoBex.Tests
 				Assert.True(p.CommitAmount("20", 0, -1));
 				p.OnPost("ADJCHG", "");
 				Assert.Equal(new[] {
+					"Invalid chart number",
+					"There are no billings available with a patient portion balance. Please select a different patient.",
 					"Amount to apply must be positive.",
 					"Invalid value",
 					"Enter at least one amount in the Move Credit To section.",
