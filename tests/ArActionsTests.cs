@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DalnoBex.DalnoBexModel;
 using DalnoBex.Modules.ARTool2;
@@ -36,6 +39,29 @@ namespace DalnoBex.Tests
 			return entry.Label;
 		}
 
+		// Right-clicks the row at ix as the mouse does, leaving the focus where it is, and clicks the menu entry.
+		// Mono's menu loop runs no timers: a worker thread closes the menu through the view's message queue.
+		static void RightClick(MainView view, string listName, int ix, string label)
+		{
+			var tracker = typeof(Form).GetProperty("ActiveTracker", BindingFlags.NonPublic | BindingFlags.Instance);
+			Menu menu = null;
+			Task.Run(() =>
+			{
+				if (SpinWait.SpinUntil(() => tracker.GetValue(view) != null, 20000))
+					view.BeginInvoke(new Action(() =>
+					{
+						var active = tracker.GetValue(view);
+						menu = (Menu)active.GetType().GetField("TopMenu").GetValue(active);
+						active.GetType().GetMethod("Deactivate", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(active, null);
+					}));
+			});
+			var list = Ui.Ctl<ListView>(view, listName);
+			var row = list.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == ix).Bounds;
+			typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Right, 1, row.X + 2, row.Y + 2, 0) });
+			menu.MenuItems.Cast<MenuItem>().First(i => i.Text.StartsWith(label)).PerformClick();
+		}
+
 		static void AnswerHostDialog(string title, params string[] values)
 		{
 			Ui.When<Form>(f => f.Text == title, f =>
@@ -67,6 +93,17 @@ namespace DalnoBex.Tests
 			int ix = Find(billings, r => r.Contains(1001));
 			try
 			{
+				Ui.Ctl<ListView>(view, "BillResultsCtl").Items.Cast<ListViewItem>().Single(i => (int)i.Tag == Find(billings, r => r.Contains(1002))).Focused = true;
+				string hostMessage = null;
+				Ui.When<Form>(f => f.Text == "Charges and Payments", f =>
+				{
+					hostMessage = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+					f.Close();
+				});
+				RightClick(view, "BillResultsCtl", ix, "Open Billing");
+				Ui.Pump(() => hostMessage != null);
+				Assert.Contains("billing 1001", hostMessage);
+
 				AnswerHostDialog("Assign Agent and Task", "JANE", "CALL", "12/24/2026");
 				Assert.Equal("Assign Agent and Task\t(1 billing)", Run(view, billings, ix, "Assign Agent"));
 				Assert.Equal("JANE,null,CALL,null", Query("select ca.[User Assigned] c0, ca.[Date Completed] c1, wt.[Task Code] c2, wt.[Date Completed] c3 from [Collection Assignmnt] ca join [Worklist Task] wt on wt.[Billing] = ca.[Billing] where ca.[Billing] = 1001"));

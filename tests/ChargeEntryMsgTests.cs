@@ -67,6 +67,9 @@ namespace DalnoBex.Tests
 		{
 			var views = TestViewFactory.Install();
 			ChargeEntryMsgModel.SaveRules(new List<ChargeEntryMsgModel.Rule>());
+			// The program shows the list inside the host's main window.
+			using var host = new Form { IsMdiContainer = true };
+			host.Show();
 			var list = OpenList();
 			Assert.StartsWith("TESTER|", LockVal());
 			Ui.When<ChargeEntryMsgEditorView>(v => true, v =>
@@ -77,13 +80,16 @@ namespace DalnoBex.Tests
 			});
 			Ui.Click(list, "NewCtl");
 			Ui.Click(list, "SaveCtl");
+			Ui.Ctl<ListView>(list, "RuleListCtl").Columns.Cast<ColumnHeader>().Single(c => c.Text == "Facility").DisplayIndex = 1;
 			list.Close();
 			Assert.Empty(views.Messages);
 			Assert.Null(LockVal());
 
 			list = OpenList();
 			var items = Ui.Ctl<ListView>(list, "RuleListCtl").Items.Cast<ListViewItem>().ToList();
+			var facility = Ui.Ctl<ListView>(list, "RuleListCtl").Columns.Cast<ColumnHeader>().Single(c => c.Text == "Facility").DisplayIndex;
 			list.Close();
+			Assert.Equal(1, facility);
 			Assert.Single(items);
 			Assert.Contains(items[0].SubItems.Cast<ListViewItem.ListViewSubItem>(), s => s.Text == "Ask for the referral");
 			Assert.Contains(items[0].SubItems.Cast<ListViewItem.ListViewSubItem>(), s => s.Text == "MC");

@@ -92,6 +92,7 @@ namespace DalnoBex.Modules.ChargeEntryMsg
                 OrigData = data;
             }
 
+            ChargeEntryMsgModel.SaveUserSetting("ListCols", View.SerializeColumnLayout());
             return true;
         }
 
@@ -99,7 +100,6 @@ namespace DalnoBex.Modules.ChargeEntryMsg
         {
             base.OnViewClosed();
 
-            ChargeEntryMsgModel.SaveUserSetting("ListCols", View.SerializeColumnLayout());
             ChargeEntryMsgModel.UnlockScreenLock();
             Instance = null;
         }

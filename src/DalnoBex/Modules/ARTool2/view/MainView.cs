@@ -125,7 +125,7 @@ namespace DalnoBex.Modules.ARTool2
                             RunContextMenuAsync(
                                 GroupListCtl,
                                 Presenter.ResultGroups[ActiveGroupIx()],
-                                (int)GroupListCtl.FocusedItem.Tag,
+                                (int)hitListItem.Tag,
                                 GetSelectedResultIndices(GroupListCtl));
                         }
                     }
@@ -234,7 +234,7 @@ namespace DalnoBex.Modules.ARTool2
                         {
                             hitListItem.Checked = true;
                             RunContextMenuAsync(BillResultsCtl, Presenter.BillingResults, 
-                                                (int)BillResultsCtl.FocusedItem.Tag, 
+                                                (int)hitListItem.Tag, 
                                                 GetSelectedResultIndices(BillResultsCtl));
                         }
                     }
@@ -367,7 +367,7 @@ namespace DalnoBex.Modules.ARTool2
                         {
                             hitListItem.Checked = true;
                             RunContextMenuAsync(DetailResultsCtl, Presenter.DetailResults, 
-                                                (int)DetailResultsCtl.FocusedItem.Tag, 
+                                                (int)hitListItem.Tag, 
                                                 GetSelectedResultIndices(DetailResultsCtl));
                         }
                     }
