@@ -36,6 +36,27 @@ namespace DalnoBex.Tests
 		}
 
 		[Fact]
+		public void AFilterDialogThatFailsToLoadSaysSoAndCloses()
+		{
+			ObjectStorage.Save(MainPresenter.OptionStorageClass, "custom:Broken", "", "", "not a filter");
+			var view = ArTrackingTests.Open();
+			var stuck = new Timer { Interval = 3000 };       // closes a dialog left open, so that the test fails rather than hangs
+			stuck.Tick += (s, a) => { stuck.Stop(); Application.OpenForms.OfType<FilterDlgView>().Single().Close(); };
+			stuck.Start();
+			try
+			{
+				view.Presenter.OnSelectFiltersAsync();
+				Assert.Contains("JsonReaderException", Views.Messages.Single());
+			}
+			finally
+			{
+				stuck.Dispose();
+				ObjectStorage.Delete(MainPresenter.OptionStorageClass, "custom:Broken", "");
+				view.Close();
+			}
+		}
+
+		[Fact]
 		public void FiltersAreSavedPickedOverwrittenAndDeletedAndOkRerunsTheQuery()
 		{
 			ObjectStorage.Delete(MainPresenter.OptionStorageClass, "custom:Clarks", "");

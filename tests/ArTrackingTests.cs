@@ -40,6 +40,10 @@ namespace DalnoBex.Tests
 					"Jones, Robert|$160.00|$0.00|$0.00|$0.00|$0.00|$160.00",
 					"Smith, Ann K|$125.00|$130.00|$0.00|$160.00|$40.00|$455.00",
 					"Totals:|$285.00|$130.00|$0.00|$160.00|$40.00|$615.00" }, providers);
+				var filterLink = Ui.Ctl<GroupBox>(view, "FilterGroupBox").Controls[0];
+				view.Width -= 40;
+				Application.DoEvents();
+				Assert.True(filterLink.IsDisposed);
 
 				Ui.Wait(view.Presenter.OnGroupActivatedAsync(0, 1));
 				var insurances = Rows(view, "GroupListCtl");

@@ -1,9 +1,11 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using DalnoBex.DalnoBexModel;
 using LibCLR;
 using Welnenix.DataAccessLayer;
+using Welnenix.GUI;
 using Xunit;
 
 namespace DalnoBex.Tests
@@ -29,7 +31,8 @@ namespace DalnoBex.Tests
 			Assert.True(ObjectStorage.Save("Test", "b", "me", "me", "three", ObjectStorage.SaveMode.Both));
 			Assert.True(ObjectStorage.Save("Test", "a", "me", "me", "four"));
 			Assert.False(ObjectStorage.Save("Test", "c", "me", "me", "five", ObjectStorage.SaveMode.Update));
-			Assert.Equal(new[] { "a=four", "b=three" }, ObjectStorage.Enumerate("Test", "me").Select(kv => kv.Key + "=" + kv.Value));
+			Assert.True(ObjectStorage.Save("Test", "a", "me", "me", "six", ObjectStorage.SaveMode.Update));
+			Assert.Equal(new[] { "a=six", "b=three" }, ObjectStorage.Enumerate("Test", "me").Select(kv => kv.Key + "=" + kv.Value));
 			Assert.Empty(ObjectStorage.Enumerate("Test", "you"));
 
 			ObjectStorage.Update("Test", "b", "me", "me", old => old + "+");
@@ -113,6 +116,49 @@ namespace DalnoBex.Tests
 				Assert.Equal("test.committed", stmt.S("key"));
 				Assert.False(stmt.Read() && stmt.Read());
 			}
+		}
+
+		class Visit
+		{
+			public string Note;
+			public string Doctor;
+			public int Units;
+			public DateTime Seen;
+			public string Code() => "99213";
+			public void SetNote(string note) { Note = note; }
+		}
+
+		[Fact]
+		public void BinderTakesUnsetMembersAndRejectsABadNumberAndMembersCanBeMethods()
+		{
+			using (var form = new Form())
+			{
+				var units = new TextBox { Name = "Units" };
+				var seen = new DateTimePicker { Name = "Seen" };
+				form.Controls.AddRange(new Control[] { new TextBox { Name = "Note" }, new Label { Name = "Doctor" }, units, seen });
+				var visit = new Visit();
+				var binder = new GuiBinder(form, visit);
+				binder.LoadToCtls();
+				Assert.Equal(DateTime.Today, seen.Value.Date);
+				units.Text = "two";
+				Assert.False(binder.SaveToModel());
+				units.Text = "2";
+				Assert.True(binder.SaveToModel());
+				Assert.Equal(2, visit.Units);
+				Assert.Equal("", visit.Doctor);
+			}
+
+			var v = new Visit();
+			Assert.True(v.HasMember("Code"));
+			Assert.Equal("99213", v.Get("Code"));
+			MemberAccess.Set(v, "SetNote", "seen");
+			Assert.Equal("seen", v.Note);
+
+			var list = new ListView { View = View.Details };
+			list.Columns.Add("Chart");
+			list.Columns.Add("Name");
+			list.Items.Add("P0001");
+			ListViewUtil.ResizeCols(list, false);
 		}
 
 		class Setting

@@ -1,8 +1,11 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DalnoBex.DalnoBexModel;
 using DalnoBex.Modules.MovePatientCredit;
+using QuaveLia;
 using Xunit;
 
 namespace DalnoBex.Tests
@@ -67,13 +70,61 @@ namespace DalnoBex.Tests
 					Assert.True(stmt.Open("select [Description] from [Audit Log] where [Chart] = 'P0002' and [Billing] = 1003"));
 					Assert.Equal("15.00: Move To (P0004/1004, 15.00)", stmt.S("Description"));
 				}
+
+				// Moving the rest of 1003's credit takes it out of the source list: no billing stays selected.
+				Assert.True(p.CommitAmount("15", dest, -1));
+				Ui.Click(view, "PostCtl");
+				Assert.Equal(-1, p.SelectedSrcIx);
+				p.OnPost("ADJCHG", "XFERCR");
+				Assert.Equal(new[] { "Select a billing in the Move Credit From section." }, views.Messages);
 			}
 			finally
 			{
 				view.Close();
 				Sql("delete from [Billing Detail] where [Detail Note] like 'Credit moved%'");
-				Sql("update [Billing Header] set [Total] = [Total] - 15, [Charges] = [Charges] - 15 where [Billing] = 1003");
-				Sql("update [Billing Header] set [Total] = [Total] + 15, [Charges] = [Charges] + 15 where [Billing] = 1004");
+				Sql("update [Billing Header] set [Total] = [Total] - 30, [Charges] = [Charges] - 30 where [Billing] = 1003");
+				Sql("update [Billing Header] set [Total] = [Total] + 30, [Charges] = [Charges] + 30 where [Billing] = 1004");
+			}
+		}
+
+		static object Call(NestedGrid grid, string method, params object[] args)
+		{
+			return typeof(NestedGrid).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, args);
+		}
+
+		[Fact]
+		public void GridKeepsARejectedEditAndDropsADraggedColumnUnderTheMouse()
+		{
+			var views = TestViewFactory.Install();
+			var view = Open("P0002");
+			try
+			{
+				view.Presenter.LoadDestChart("P0004");
+				var grid = Ui.Ctl<NestedGrid>(view, "DestGrid");
+				Call(grid, "StartEditMode", 0, -1, 6);
+				((TextBox)typeof(NestedGrid).GetField("EditCtl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid)).Text = "abc";
+				Call(grid, "ProcessCmdKey", new Message(), Keys.Return);
+				Assert.Equal(new[] { "Invalid value" }, views.Messages);
+				Assert.Equal(0, typeof(NestedGrid).GetField("EditModeRowNo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid));
+				Call(grid, "ProcessCmdKey", new Message(), Keys.Escape);
+
+				// Scrolled right, Payments is dropped on the right half of Status: it goes after Status.
+				view.Width -= grid.Width - 300;
+				grid.Refresh();
+				Application.DoEvents();
+				Ui.Ctl<HScrollBar>(grid, "HScrollBar").Value = 150;
+				var canvas = Ui.Ctl<Control>(grid, "CanvasCtl");
+				var xs = Enumerable.Range(0, canvas.Width);
+				int from = xs.First(x => grid.HitTest(new Point(x, 1), true).ColNo == 4) + 5;
+				int to = xs.Last(x => grid.HitTest(new Point(x, 1), true).ColNo == 2) - 3;
+				Call(grid, "CanvasCtl_MouseDown", canvas, new MouseEventArgs(MouseButtons.Left, 1, from, 1, 0));
+				Call(grid, "CanvasCtl_MouseMove", canvas, new MouseEventArgs(MouseButtons.Left, 0, to, 1, 0));
+				Call(grid, "CanvasCtl_MouseUp", canvas, new MouseEventArgs(MouseButtons.Left, 1, to, 1, 0));
+				Assert.StartsWith("V1,0,70,1,80,2,60,4,90,3,90,", grid.SerializeLayout());
+			}
+			finally
+			{
+				view.Close();
 			}
 		}
 

@@ -54,6 +54,12 @@ namespace DalnoBex
 						view.SetBusy(true);
 						await p.OnViewCreatedAsync();
 					}
+					catch (Exception e)
+					{
+						ShowException(e, true);
+						view.Close();
+						return;
+					}
 					finally
 					{
 						view.SetBusy(false);

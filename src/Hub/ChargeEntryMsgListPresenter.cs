@@ -187,6 +187,7 @@ namespace DalnoBex.Modules.ChargeEntryMsg
 
             var allRulesIx = RulesIxToAllRulesIx(rulesIx);
             AllRules.RemoveAt(allRulesIx);
+            SetRules();
             var selRulesIx = rulesIx >= Rules.Count ? rulesIx - 1 : rulesIx;
             SetRuleView(selRulesIx < 0 ? null : Rules[selRulesIx]);
         }

@@ -217,9 +217,11 @@ namespace DalnoBex.Modules.MovePatientCredit
 				this.SrcBillRows = t.Item1;
 				patientLock = t.Item2;
 			}
+			SelectedSrcIx = SrcBillRows.FindIndex(r => r.BillingNo == SelectedBillNo);
 			
 			CalcTotals();
 			View.RefreshSrcBillings();
+			View.SelectBilling(SelectedSrcIx);
 
 			return patientLock;
 		}

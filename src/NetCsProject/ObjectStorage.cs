@@ -59,7 +59,8 @@ namespace DalnoBex.DalnoBexModel
                 }
                 else if (saveMode == SaveMode.Update)
                 {
-                    return stmt.Update("ObjectStorage", updateData) != 0;
+                    if (stmt.Update("ObjectStorage", updateData) == 0)
+                        return false;
                 }
                 else
                 {

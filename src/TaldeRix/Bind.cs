@@ -342,7 +342,7 @@ namespace LibCLR
             else if (dataVal is int)
                dataVal = ((int)dataVal == int.MinValue ? "" : dataVal.ToString());
             else
-               dataVal = dataVal.ToString();
+               dataVal = dataVal?.ToString();
             Ctl.Text = (string)dataVal;
          }
          public override void SaveCtl(object data)   // control to model (after SaveToModel transform if present)
@@ -383,6 +383,8 @@ namespace LibCLR
                if (!decimal.TryParse(Ctl.Text.Trim(), out val))
                   return false;
             }
+            else if (dataVal is int && Ctl.Text.Trim() != "" && !int.TryParse(Ctl.Text.Trim(), out _))
+               return false;
             return true;
          }
          public override bool ModelWriteable()  // skips ReadOnly text boxes if requested
@@ -398,13 +400,13 @@ namespace LibCLR
          Label Ctl => (Label)base.Ctl;
          public override void LoadCtl(object data)  // model to control (after LoadToCtls transform if present)
          {
-            string txt = GetModelVal(data).ToString();
+            string txt = GetModelVal(data)?.ToString();
             Ctl.Text = txt;
          }
          public override void SaveCtl(object data)   // control to model (after SaveToModel transform if present)
          {
             object dataVal = GetModelVal(data, transform:false);
-            if (!(dataVal is string))
+            if (dataVal != null && !(dataVal is string))
                throw new Exception($"{nameof(LabelBinding)} - '{Ctl.Name}' is not a string type");
             SetModelVal(data, Ctl.Text);
          }
@@ -429,7 +431,7 @@ namespace LibCLR
             }
             else
             {
-               Ctl.Value = dataVal;
+               Ctl.Value = dataVal == DateTime.MinValue ? DateTime.Now : dataVal;
                Ctl.Checked = true;
             }
          }
@@ -575,7 +577,7 @@ namespace LibCLR
             else if (mi.MemberType == MemberTypes.Method)
             {
                MethodInfo mti = (MethodInfo)mi;
-               if (mti.GetParameters().Length == (mti.IsStatic ? 0 : 1) && mti.ReturnType != typeof(void))
+               if (mti.GetParameters().Length == 0 && mti.ReturnType != typeof(void))
                   return mti.Invoke(obj, null);
             }
          }
@@ -597,7 +599,7 @@ namespace LibCLR
             else if (mi.MemberType == MemberTypes.Property)
             {
                PropertyInfo pi = (PropertyInfo)mi;
-               if (pi.CanRead)
+               if (pi.CanWrite)
                {
                   pi.SetValue(obj, val, null);
                   return;
@@ -606,7 +608,7 @@ namespace LibCLR
             else if (mi.MemberType == MemberTypes.Method)
             {
                MethodInfo mti = (MethodInfo)mi;
-               if (mti.GetParameters().Length == (mti.IsStatic ? 1 : 2) && mti.ReturnType == typeof(void))
+               if (mti.GetParameters().Length == 1 && mti.ReturnType == typeof(void))
                {
                   mti.Invoke(obj, new object[] { val });
                   return;
@@ -622,7 +624,7 @@ namespace LibCLR
          return obj.GetType().GetMember(memberName, MemberTypes.Field | MemberTypes.Method | MemberTypes.Property, flags)
                                 .Any(mi => mi.MemberType == MemberTypes.Field ||
                                            mi.MemberType == MemberTypes.Property && ((PropertyInfo)mi).CanRead ||
-                                           mi.MemberType == MemberTypes.Method && ((MethodInfo)mi).GetParameters().Length == (((MethodInfo)mi).IsStatic ? 0 : 1) && ((MethodInfo)mi).ReturnType != typeof(void));
+                                           mi.MemberType == MemberTypes.Method && ((MethodInfo)mi).GetParameters().Length == 0 && ((MethodInfo)mi).ReturnType != typeof(void));
       }
       public static Type GetMemberType(Type type, string memberName)  // test if type includes named member, return type
       {
@@ -633,7 +635,7 @@ namespace LibCLR
                return ((FieldInfo)mi).FieldType;
             if (mi.MemberType == MemberTypes.Property && ((PropertyInfo)mi).CanRead)
                return ((PropertyInfo)mi).PropertyType;
-            if (mi.MemberType == MemberTypes.Method && ((MethodInfo)mi).GetParameters().Length == (((MethodInfo)mi).IsStatic ? 0 : 1) && ((MethodInfo)mi).ReturnType != typeof(void))
+            if (mi.MemberType == MemberTypes.Method && ((MethodInfo)mi).GetParameters().Length == 0 && ((MethodInfo)mi).ReturnType != typeof(void))
                return ((MethodInfo)mi).ReturnType;
          }
          throw new KeyNotFoundException($"{nameof(MemberAccess)}:{nameof(GetMemberType)} - '{memberName}' not found in type '{type.Name}'");

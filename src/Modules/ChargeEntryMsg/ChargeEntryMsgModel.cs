@@ -93,7 +93,7 @@ namespace DalnoBex.Modules.ChargeEntryMsg
                     conds = rule.HdrProvs.Any(prov => string.Compare(prov, data.BillingProv, true) == 0);
                 if (conds)
                 {
-	                bool det1Reqs = false;
+	                bool det1Reqs = rule.DetProvs1.Count > 0 || rule.DiagCodes1.Count > 0 || rule.TranCodes1.Count > 0 || rule.Mods1.Count > 0;
 	                var matchLines1 = new HashSet<int>();
 	                for (int lineNo = 0; lineNo < data.Lines.Count; ++lineNo)
 	                {
@@ -107,7 +107,7 @@ namespace DalnoBex.Modules.ChargeEntryMsg
 	                        matchLines1.Add(lineNo);
 	                }
                 
-	                bool det2Reqs = false;
+	                bool det2Reqs = rule.DetProvs2.Count > 0 || rule.DiagCodes2.Count > 0 || rule.TranCodes2.Count > 0 || rule.Mods2.Count > 0;
 	                var matchLines2 = new HashSet<int>();
 	                for (int lineNo = 0; lineNo < data.Lines.Count; ++lineNo)
 	                {

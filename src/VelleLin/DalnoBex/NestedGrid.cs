@@ -114,6 +114,7 @@ namespace QuaveLia
                 GridLinePen.Dispose();
                 HighlightBrush.Dispose();
                 WindowBrush.Dispose();
+                HeaderRend.Dispose();
                 HeaderDragBarPen = null;
             }
 
@@ -126,17 +127,17 @@ namespace QuaveLia
             if (IsEditMode())
             {
                 // Find key press
-                keyData &= Keys.KeyCode;
+                Keys keyCode = keyData & Keys.KeyCode;
 
                 // Handle special keys
-                if (keyData == Keys.Return || keyData == Keys.Tab || keyData == Keys.Escape)
+                if (keyCode == Keys.Return || keyCode == Keys.Tab || keyCode == Keys.Escape)
                 {
                     int rowNo = EditModeRowNo;
                     int nestedRowNo = EditModeNestedRowNo;
                     int colNo = EditModeColNo;
-                    EndEditMode(commit: keyData == Keys.Escape ? false : true);         // Ending a row will trigger a refresh from host, so EditModeRowNo et al will not be valid on the next method call
+                    bool ended = EndEditMode(commit: keyCode == Keys.Escape ? false : true);  // Ending a row will trigger a refresh from host, so EditModeRowNo et al will not be valid on the next method call
 
-                    if (keyData == Keys.Return)
+                    if (ended && keyCode == Keys.Return)
                         StartEditModeNextCell(rowNo, nestedRowNo, colNo);               // Enter key shifts down, sort of like excel
 
                     return true;
@@ -283,7 +284,7 @@ namespace QuaveLia
                     var oldColIndex = int.Parse(colData[i + 0]);
                     var newColWidth = int.Parse(colData[i + 1]);
 
-                    rebuiltColumns[i/2] = cols[oldColIndex];
+                    rebuiltColumns[i/2] = cols.Find(c => c.Index == oldColIndex);
                     rebuiltColumns[i/2].Width = newColWidth;
                 }
 
@@ -735,7 +736,7 @@ namespace QuaveLia
                 if ((DragState == DragStateEnum.Move && hti.Where == HitTestInfo.WhereEnum.HeaderItem) || (DragState == DragStateEnum.NestedMove && hti.Where == HitTestInfo.WhereEnum.NestedHeaderItem))
                 {
                     var cols = hti.Where == HitTestInfo.WhereEnum.HeaderItem ? Columns : NestedColumns;
-                    var x = GetColumnX(cols, hti.ColNo);
+                    var x = GetColumnX(cols, hti.ColNo) - HScrollBar.Value;
 
                     if (e.X < x + cols[hti.ColNo].Width / 2)
                         destDragColNo = hti.ColNo;
@@ -790,6 +791,7 @@ namespace QuaveLia
 
             var heightOff = HeaderHeight - EditCtl.Location.Y + 1;
 
+            EditCtl.Region?.Dispose();
             if (heightOff > 0)
             {
                 var rgn = new Rectangle(0, 0, EditCtl.Width, EditCtl.Height);
@@ -1455,17 +1457,17 @@ namespace QuaveLia
             internal Size GetSortArrowSize(Graphics g)
             {
                 if (StyleMode == StyleModeEnum.Visual)          // Resources gives us an unbounded image unlike VS which returns a constant!?
-                    return CollapsedIconRenderer.GetPartSize(g, ThemeSizeType.Draw);
+                    return SortAscHeaderRender.GetPartSize(g, ThemeSizeType.Draw);
                 else
-                    return Resources.CollapsedTreeNode.Size;
+                    return Resources.SortAsc.Size;
             }
 
             internal Size GetExpandIconSize(Graphics g)
             {
                 if (StyleMode == StyleModeEnum.Visual)          // Resources gives us an unbounded image unlike VS which returns a constant!?
-                    return SortAscHeaderRender.GetPartSize(g, ThemeSizeType.Draw);
+                    return CollapsedIconRenderer.GetPartSize(g, ThemeSizeType.Draw);
                 else
-                    return Resources.SortAsc.Size;
+                    return Resources.CollapsedTreeNode.Size;
             }
 
             private void CenterRect(ref Rectangle bounds, Image img)

@@ -26,7 +26,7 @@ namespace DalnoBex.Modules.ARTool2 {
             if (val == null) return "";
             if (Format != null) {
                 if (String.Compare(Format, "*phone", true) == 0) { // Special formatting: if the supplied phone number is all zeroes, don't show it
-                    return (val != null && ((string)val).Any(c => Char.IsDigit(c))) ? (string) val : "";
+                    return (val != null && ((string)val).Any(c => Char.IsDigit(c) && c != '0')) ? (string) val : "";
                 } else {
                     return String.Format("{0:" + Format + "}", val);
                 }

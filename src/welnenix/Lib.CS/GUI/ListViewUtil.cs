@@ -31,6 +31,8 @@ namespace Welnenix.GUI
 
 			for ( int i = 0; i < lv.Items.Count; ++i )
 			{
+				if ( colNo >= lv.Items[i].SubItems.Count )
+					continue;
 				int iw = TextRenderer.MeasureText( lv.Items[i].SubItems[colNo].Text, lv.Items[i].Font ).Width;
 				if ( lv.Items[i].Font.Bold )
 					iw += 6;

@@ -635,6 +635,8 @@ namespace DalnoBex.Modules.ARTool2
 
         private void LoadFilters()
         {
+            foreach (Control old in FilterGroupBox.Controls)
+                BeginInvoke(new Action(old.Dispose));       // not before the click that may have led here is done with it
             FilterGroupBox.Controls.Clear();
             Rectangle dispRect = FilterGroupBox.DisplayRectangle;
             dispRect.X += FilterGroupBox.Padding.Left;
@@ -717,6 +719,8 @@ namespace DalnoBex.Modules.ARTool2
 
         private void LoadGroups(LoadReason reason)
         {
+            foreach (Control old in GroupLinkPanel.Controls)
+                BeginInvoke(new Action(old.Dispose));       // not before the click that may have led here is done with it
             GroupLinkPanel.Controls.Clear();
             GroupListCtl.Visible = false;
             GroupingGroupBox.Visible = false;
