@@ -205,7 +205,7 @@ create table "insurance" (
 create table "transaction code" (
 	"code" varchar(20) primary key,
 	"description" varchar(100) not null default '',
-	"type" integer not null default 0                    -- TranCode.TRAN_* (src/NetCsProject/TranCode.cs)
+	"type" integer not null default 0                    -- TranCode.TRAN_* (src/DalnoBex/DalnoBexModel/TranCode.cs)
 );
 
 create table "guarantor" (
@@ -598,7 +598,7 @@ grant execute on all functions in schema public to welnenix;
 grant execute on all functions in schema dbo to welnenix;
 
 ------------------------------------------------------------------------------------------
--- Patient / insurance portions (src/NetCsProject/Billing.cs SplitBilling, per detail line)
+-- Patient / insurance portions (src/DalnoBex/DalnoBexModel/Billing.cs SplitBilling, per detail line)
 ------------------------------------------------------------------------------------------
 
 -- Math.Round(x, 2) of C#: half to even.

@@ -3,7 +3,7 @@
 -- Service dates are relative to the day of loading (current_date - 45, ...) so the aging
 -- buckets (0-30, 31-60, 61-90, 91-120, > 120 days) stay right over time.
 --
--- Patient balances below are what src/NetCsProject/Billing.cs SplitBilling computes
+-- Patient balances below are what src/DalnoBex/DalnoBexModel/Billing.cs SplitBilling computes
 -- (dPatient / dInsurance):
 --   billing  chart  insurance                       patient   insurance  total
 --   1001     P0001  BCBS pri billed, unpaid          0.00     130.00     130.00
