@@ -163,41 +163,41 @@ namespace DalnoBex.Modules.ARTool2
 			{
 				this.ShowItem = true;
 			}
-			int n1 = s.I("Detail Age Bucket");
-			decimal n2 = s.D("Item Total");
-			if (this.MultFactor * this.BillingBuckets[n1] < -0.001m)
+			int nBucket = s.I("Detail Age Bucket");
+			decimal nAmount = s.D("Item Total");
+			if (this.MultFactor * this.BillingBuckets[nBucket] < -0.001m)
 			{
-				n2 += this.BillingBuckets[n1];
+				nAmount += this.BillingBuckets[nBucket];
 			}
 			this.ItemNotShowAdjust = 0;
 			if (this.ShowItem && this.MultFactor * this.BillingAdjustNotShown < -0.001m &&
-				this.MultFactor * n2 > 0.001m)
+				this.MultFactor * nAmount > 0.001m)
 			{
 				decimal nShownTotalAdjust;
-				if (this.MultFactor * (n2 + this.BillingAdjustNotShown) < -0.001m)
+				if (this.MultFactor * (nAmount + this.BillingAdjustNotShown) < -0.001m)
 				{
-					this.BillingChargeSeeableTotals[n1] -= n2;
-					ItemNotShowAdjust -= n2;
-					nShownTotalAdjust = n2;
-					this.BillingAdjustNotShown += n2;
-					n2 = 0;
+					this.BillingChargeSeeableTotals[nBucket] -= nAmount;
+					ItemNotShowAdjust -= nAmount;
+					nShownTotalAdjust = nAmount;
+					this.BillingAdjustNotShown += nAmount;
+					nAmount = 0;
 				}
 				else
 				{
-					this.BillingChargeSeeableTotals[n1] += this.BillingAdjustNotShown;
+					this.BillingChargeSeeableTotals[nBucket] += this.BillingAdjustNotShown;
 					ItemNotShowAdjust += this.BillingAdjustNotShown;
 					nShownTotalAdjust = -1 * this.BillingAdjustNotShown;
-					n2 += this.BillingAdjustNotShown;
+					nAmount += this.BillingAdjustNotShown;
 					this.BillingAdjustNotShown = 0;
 				}
-				if (this.MultFactor * this.BillingBuckets[n1] < 0.001m)
+				if (this.MultFactor * this.BillingBuckets[nBucket] < 0.001m)
 				{
 					this.ShowItem = true;
 				}
 				else
 				{
 					nShownTotalAdjust -= s.D("Shown Item Total");
-					n2 = s.D("Shown Item Total") + nShownTotalAdjust;
+					nAmount = s.D("Shown Item Total") + nShownTotalAdjust;
 					for (int k1 = 4; k1 >= 0; k1--)
 					{
 						if (this.MultFactor * this.BillingChargeSeeableTotals[k1] > 0.001m)
@@ -214,7 +214,7 @@ namespace DalnoBex.Modules.ARTool2
 							}
 						}
 					}
-					if (this.MultFactor * n2 < -0.001m)
+					if (this.MultFactor * nAmount < -0.001m)
 					{
 						this.ShowItem = false;
 					}
@@ -228,10 +228,10 @@ namespace DalnoBex.Modules.ARTool2
 			{
 				if (this.MultFactor * s.D("Item Total") > 0.001m)
 				{
-					n2 = s.D("Item Total") - s.D("Shown Item Total");
-					if (this.MultFactor * n2 < -0.001m)
+					nAmount = s.D("Item Total") - s.D("Shown Item Total");
+					if (this.MultFactor * nAmount < -0.001m)
 					{
-						this.ItemHideAdjust += n2;
+						this.ItemHideAdjust += nAmount;
 					}
 				}
 				else
@@ -252,10 +252,10 @@ namespace DalnoBex.Modules.ARTool2
 		private void SubItemChanged(DbStmt s)
 		{
 			this.LastSubItem = s.I("Sub Item");
-			int n1 = s.I("Detail Age Bucket");
-			decimal n2 = s.HasFld("Insurance Portion")? s.D("Insurance Portion"): s.D("Patient Portion");
+			int nBucket = s.I("Detail Age Bucket");
+			decimal nAmount = s.HasFld("Insurance Portion")? s.D("Insurance Portion"): s.D("Patient Portion");
 			Array.Clear(this.DetailCreditBuckets, 0, this.DetailCreditBuckets.Length);
-			if (this.MultFactor * n2 < -0.001m && this.MultFactor * this.ItemCreditAdjust < -0.001m)
+			if (this.MultFactor * nAmount < -0.001m && this.MultFactor * this.ItemCreditAdjust < -0.001m)
 			{
 				for (int k1 = 4; k1 >= 0; k1--)
 				{
@@ -273,36 +273,36 @@ namespace DalnoBex.Modules.ARTool2
 			}
 			if (this.ShowItem && s.I("Row Deleted") == 0)
 			{
-				if (this.MultFactor * this.ItemHideAdjust < -0.001m && this.MultFactor * n2 > 0.001m)
+				if (this.MultFactor * this.ItemHideAdjust < -0.001m && this.MultFactor * nAmount > 0.001m)
 				{
-					if (this.MultFactor * (n2 + this.ItemHideAdjust) < -0.001m)
+					if (this.MultFactor * (nAmount + this.ItemHideAdjust) < -0.001m)
 					{
-						this.BillingChargeSeeableTotals[n1] -= this.ItemHideAdjust;
-						this.ItemHideAdjust += n2;
-						n2 = 0;
+						this.BillingChargeSeeableTotals[nBucket] -= this.ItemHideAdjust;
+						this.ItemHideAdjust += nAmount;
+						nAmount = 0;
 					}
 					else
 					{
-						this.BillingChargeSeeableTotals[n1] += this.ItemHideAdjust;
-						n2 += this.ItemHideAdjust;
+						this.BillingChargeSeeableTotals[nBucket] += this.ItemHideAdjust;
+						nAmount += this.ItemHideAdjust;
 						this.ItemHideAdjust = 0;
 					}
 				}
-				if (this.MultFactor * n2 < -0.001m && this.MultFactor * this.ItemNotShowAdjust > 0.001m)
+				if (this.MultFactor * nAmount < -0.001m && this.MultFactor * this.ItemNotShowAdjust > 0.001m)
 				{
 					decimal nCreditToAllocate = 0;
-					if (this.MultFactor * n2 < -0.001m)
+					if (this.MultFactor * nAmount < -0.001m)
 					{
-						nCreditToAllocate = n2;
+						nCreditToAllocate = nAmount;
 						if (this.MultFactor * (nCreditToAllocate + this.ItemNotShowAdjust) < -0.001m)
 						{
-							n2 += this.ItemNotShowAdjust;
+							nAmount += this.ItemNotShowAdjust;
 							nCreditToAllocate = -1 * this.ItemNotShowAdjust;
 							this.ItemNotShowAdjust = 0;
 						}
 						else
 						{
-							n2 = 0;
+							nAmount = 0;
 							this.ItemNotShowAdjust += nCreditToAllocate;
 						}
 					}
@@ -325,30 +325,30 @@ namespace DalnoBex.Modules.ARTool2
 							nCreditToAllocate = 0;
 						}
 					}
-					if (n2 < -0.001m || n2 > 0.001m)
+					if (nAmount < -0.001m || nAmount > 0.001m)
 					{
-						this.DetailCreditBuckets[n1] += n2;
+						this.DetailCreditBuckets[nBucket] += nAmount;
 					}
 				}
 				else
 				{
-					if (this.MultFactor * n2 > 0.001m && this.MultFactor * this.ItemNotShowAdjust < -0.001m)
+					if (this.MultFactor * nAmount > 0.001m && this.MultFactor * this.ItemNotShowAdjust < -0.001m)
 					{
-						if (this.MultFactor * (n2 + this.ItemNotShowAdjust) < -0.001m)
+						if (this.MultFactor * (nAmount + this.ItemNotShowAdjust) < -0.001m)
 						{
-							this.ItemNotShowAdjust += n2;
-							n2 = 0;
+							this.ItemNotShowAdjust += nAmount;
+							nAmount = 0;
 						}
 						else
 						{
-							n2 += this.ItemNotShowAdjust;
+							nAmount += this.ItemNotShowAdjust;
 							this.ItemNotShowAdjust = 0;
 						}
 					}
-					this.DetailCreditBuckets[n1] += n2;
+					this.DetailCreditBuckets[nBucket] += nAmount;
 				}
 			}
-			if (this.MultFactor * n2 > 0.001m)
+			if (this.MultFactor * nAmount > 0.001m)
 			{
 				for (int k1 = 4; k1 >= this.LastAdjust; k1--)
 				{

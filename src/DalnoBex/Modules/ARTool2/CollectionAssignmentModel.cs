@@ -73,7 +73,7 @@ namespace DalnoBex.Modules.ARTool2
                         DateTime dueDate = stmt.T("Date Due", DateTime.MinValue);
                         Int32 workTaskId = stmt.I("Work Task ID", -1);
 
-                        var doCA = userAssigned == "" ? true : userAssigned == newUser ? false : true;
+                        var doCA = userAssigned == "" || userAssigned != newUser;
                         Int32 newId;
 
                         if (userAssigned != "" && userAssigned != newUser)
@@ -121,7 +121,7 @@ namespace DalnoBex.Modules.ARTool2
                             bAssigned = true;
                         }
 
-                        var doWT = taskCode == "" ? true : taskCode != newTask ? true : dueDate != newDueDate;
+                        var doWT = taskCode == "" || taskCode != newTask || dueDate != newDueDate;
 
                         if (taskCode != "" && taskCode != newTask)
                         {
@@ -284,7 +284,7 @@ namespace DalnoBex.Modules.ARTool2
                                 "Assigned By", loggedInUser,
                                 "Date Completed", null,
                                 "Completed By", "",
-                                "Date Due", newDueDate == DateTime.MinValue ? (DateTime?)dueDate : (DateTime?)newDueDate
+                                "Date Due", newDueDate == DateTime.MinValue ? dueDate : newDueDate
                             });
 
                             bAssigned = true;
@@ -425,7 +425,7 @@ namespace DalnoBex.Modules.ARTool2
                     szResponsibleName = stmt.S("RpLastName") + ", " + stmt.S("RpFirstName") + (stmt.S("RpMiddleName", "") != "" ? " " + stmt.S("RpMiddleName") : "");
                 }
 
-                ManagedCollectItem temp = new ManagedCollectItem()
+                return new ManagedCollectItem()
                 {
                     bHasNotes = stmt.I("HasNote") != 0,
                     BillingNo = stmt.I("Billing Num"),
@@ -443,8 +443,6 @@ namespace DalnoBex.Modules.ARTool2
                     szResponsibleName = szResponsibleName,
                     szTaskCode = stmt.S("Task Code", "")
                 };
-
-                return temp;
             }
         }
     }

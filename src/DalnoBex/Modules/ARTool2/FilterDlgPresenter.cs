@@ -12,8 +12,7 @@ namespace DalnoBex.Modules.ARTool2
         public FilterDlgPresenter(OptionModel options)
         {
             // make a copy of the model
-            string jsonOptions = options.Serialize();
-            Options = OptionModel.Deserialize(jsonOptions);
+            Options = OptionModel.Deserialize(options.Serialize());
         }
 
         private IFilterDlg View => (IFilterDlg)base.View;
@@ -58,8 +57,7 @@ namespace DalnoBex.Modules.ARTool2
             if (ViewFactory.Inst.MessageBox("Delete Filter", "Do you reallly want to delete this saved filter?",
                 ViewFactory.MessageBoxType.OkCancelQuestion) == ViewFactory.ModalResult.OK)
             {
-                string key = "custom:" + Options.FilterName;
-                ObjectStorage.Delete("ARTool2.OptionModel", key, "");
+                ObjectStorage.Delete(MainPresenter.OptionStorageClass, MainPresenter.UserFilterNamePrefix + Options.FilterName, "");
                 Options = new OptionModel();
                 View.LoadOptions();
                 LoadSavedFilters();
@@ -79,11 +77,11 @@ namespace DalnoBex.Modules.ARTool2
         private void LoadSavedFilters()
         {
             SavedFilters.Clear();
-            foreach (KeyValuePair<string, string> kv in ObjectStorage.Enumerate("ARTool2.OptionModel", ""))
+            foreach (KeyValuePair<string, string> kv in ObjectStorage.Enumerate(MainPresenter.OptionStorageClass, ""))
             {
-                if (kv.Key.StartsWith("custom:"))
+                if (kv.Key.StartsWith(MainPresenter.UserFilterNamePrefix))
                 {
-                    SavedFilters.Add(kv.Key.Substring("custom:".Length), OptionModel.Deserialize(kv.Value));
+                    SavedFilters.Add(kv.Key.Substring(MainPresenter.UserFilterNamePrefix.Length), OptionModel.Deserialize(kv.Value));
                 }
             }
         }

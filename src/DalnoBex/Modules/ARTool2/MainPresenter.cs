@@ -963,7 +963,7 @@ namespace DalnoBex.Modules.ARTool2
 									BucketCalculator calc = new BucketCalculator ();
 									int fieldIx;
 									object fldVal, calcVal;
-									object tempKey = null;
+									object groupKey = null;
 									BucketCalculator.State action;          // Just to make the switch here a bit more readable.
 																			//  071617 - all of the start and end bucket filtering code has gotten too complicated, so instead,
 																			//    we'll read the entire result set, including all of the lesser detail rows, and filter
@@ -1001,7 +1001,7 @@ namespace DalnoBex.Modules.ARTool2
 												}
 											}
 											if (results.KeyFieldName != null)
-												results_row.Add (tempKey);
+												results_row.Add (groupKey);
 
 											results.Values.Add (results_row);
 										}
@@ -1014,7 +1014,7 @@ namespace DalnoBex.Modules.ARTool2
 													results_row.Add (null);				// Calculated field, it gets populated during the group flush.
 											}
 											if (results.KeyFieldName != null)
-												tempKey = stmt.O (results.KeyFieldName);				// Add later when group is flushed.
+												groupKey = stmt.O (results.KeyFieldName);				// Add later when group is flushed.
 										}
 
 										if (action == BucketCalculator.State.NewGroup || action == BucketCalculator.State.Continue) {
@@ -1038,7 +1038,7 @@ namespace DalnoBex.Modules.ARTool2
 																																	//   in which there won't be provider groups.
 												if (stmt.S (results.KeyFieldName) != lastKeyValue) {
 													agentAssignedBillingCt = 0;
-													totalBillingCt = agentAssignedBillingCt;
+													totalBillingCt = 0;
 													lastKeyValue = stmt.S (results.KeyFieldName);
 												}
 												totalBillingCt++;
@@ -1253,8 +1253,7 @@ namespace DalnoBex.Modules.ARTool2
 						for (int i = 0; i < selIx.Length; i++) {
 							int ix = selIx [i];
 							if (ix < r.Values.Count - (r.HasSummaryRow ? 1 : 0)) {
-								object o = r.GetKeyValue (ix);
-								stmt.SetPar ("val", o.ToString ());
+								stmt.SetPar ("val", r.GetKeyValue (ix).ToString ());
 								stmt.ReExec ();
 							}
 						}

@@ -31,7 +31,7 @@ namespace DalnoBex.Modules.ARTool2 {
                     return String.Format("{0:" + Format + "}", val);
                 }
             } else if (DataType == FieldType.Date && val is DateTime) {
-                return (((DateTime)val) == DateTime.MinValue) ? "" : String.Format("{0:MM/dd/yyyy}", (DateTime)val);
+                return (((DateTime)val) == DateTime.MinValue) ? "" : String.Format("{0:MM/dd/yyyy}", val);
             } else {
                 return val.ToString();
             }
@@ -135,7 +135,7 @@ namespace DalnoBex.Modules.ARTool2 {
         }
         public void AddRow(List<object> row) {
             if (row.Count != FieldDefs.Count) throw new InvalidOperationException(String.Format("ResultList:AddRow - {0} values for {1} fields", row.Count, FieldDefs.Count));
-            if (Values == null) Values = new System.Collections.Generic.List<System.Collections.Generic.List<object>>();
+            if (Values == null) Values = new List<List<object>>();
             Values.Add(row);
         }
         public object GetKeyValue(int row) {

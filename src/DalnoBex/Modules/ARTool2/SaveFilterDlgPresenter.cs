@@ -21,14 +21,14 @@ namespace DalnoBex.Modules.ARTool2
                 Options.FilterName = name;
                 var optionsJson = Options.Serialize();
                 if (!ObjectStorage.Save(
-                    "ARTool2.OptionModel", "custom:" + Options.FilterName, "", MainPresenter.User, optionsJson, ObjectStorage.SaveMode.Insert)
+                    MainPresenter.OptionStorageClass, MainPresenter.UserFilterNamePrefix + Options.FilterName, "", MainPresenter.User, optionsJson, ObjectStorage.SaveMode.Insert)
                 ) {
                     if (ViewFactory.Inst.MessageBox("Filter Already Exists", "A filter with this name already exists.  This filter will be overwritten with your current selections.", ViewFactory.MessageBoxType.OkCancelInfo) != ViewFactory.ModalResult.OK) {
                         Options.FilterName = origName;
                         return;
                     }
                     ObjectStorage.Save(
-                            "ARTool2.OptionModel", "custom:" + Options.FilterName, "", MainPresenter.User, optionsJson, ObjectStorage.SaveMode.Both);
+                            MainPresenter.OptionStorageClass, MainPresenter.UserFilterNamePrefix + Options.FilterName, "", MainPresenter.User, optionsJson, ObjectStorage.SaveMode.Both);
                 }
                 View.Close(ViewFactory.ModalResult.OK);
             }

@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using Welnenix.Csla.ModuleEngine;
 using Welnenix.GUI;
-using DalnoBex.Modules.ARTool2;
 
 namespace DalnoBex.Modules.ARTool2
 {
-    using Welnenix.Csla.ModuleEngine;
     using System.ComponentModel.Design.Serialization;
     using System.Drawing.Text;
     using System.Threading;
@@ -194,9 +192,9 @@ namespace DalnoBex.Modules.ARTool2
                 {
                     Presenter.OnGroupExport(ActiveGroupIx());
                 }
-                catch (Exception debug)
+                catch (Exception e)
                 {
-                    ViewFactory.Inst.ShowException(debug);
+                    ViewFactory.Inst.ShowException(e);
                 }
             };
 
@@ -347,9 +345,9 @@ namespace DalnoBex.Modules.ARTool2
                 {
                     Presenter.OnBillingExport();
                 }
-                catch (Exception debug)
+                catch (Exception e)
                 {
-                    ViewFactory.Inst.ShowException(debug);
+                    ViewFactory.Inst.ShowException(e);
                 }
             };
 
@@ -574,7 +572,7 @@ namespace DalnoBex.Modules.ARTool2
 
         public void RefreshList(ResultList r)
         {
-            if(r is BillingResultList | r is DetailResultList)
+            if(r is BillingResultList || r is DetailResultList)
             {
                 LoadBillResults(LoadReason.Refresh, GetCheckedKeys(BillResultsCtl, Presenter.BillingResults),
                                 GetSelectedKey(BillResultsCtl, Presenter.BillingResults));
@@ -714,7 +712,7 @@ namespace DalnoBex.Modules.ARTool2
             }
 
             FilterGroupBox.Size = new Size(FilterGroupBox.Width,
-                (int)(groupHeight + (FilterGroupBox.ClientRectangle.Height - FilterGroupBox.DisplayRectangle.Height)));
+                groupHeight + (FilterGroupBox.ClientRectangle.Height - FilterGroupBox.DisplayRectangle.Height));
         }
 
         private void LoadGroups(LoadReason reason)
@@ -755,9 +753,9 @@ namespace DalnoBex.Modules.ARTool2
                 }
                 else
                 {
-                    using (new Welnenix.GUI.ScopeExit(
-                    new Action(() => { GroupListCtl.BeginUpdate(); }),
-                    new Action(() => { GroupListCtl.EndUpdate(); })))
+                    using (new ScopeExit(
+                    () => { GroupListCtl.BeginUpdate(); },
+                    () => { GroupListCtl.EndUpdate(); }))
                     {
                         if (reason == LoadReason.Full)
                         {
@@ -835,17 +833,17 @@ namespace DalnoBex.Modules.ARTool2
 
         private void LoadBillResults(LoadReason reason, object[] checkedKeys, object selectedKey)
         {
-            using(new Welnenix.GUI.ScopeExit(
-                new Action(() =>
+            using(new ScopeExit(
+                () =>
                 {
                     BillResultsCtl.BeginUpdate();
                     Loading = true;
-                }),
-                new Action(() =>
+                },
+                () =>
                 {
                     BillResultsCtl.EndUpdate();
                     Loading = false;
-                })))
+                }))
             {
                 if (reason == LoadReason.Full)
                 {
@@ -929,17 +927,17 @@ namespace DalnoBex.Modules.ARTool2
 
         private void LoadDetailResults(LoadReason reason, object[] checkedKeys)
         {
-            using (new Welnenix.GUI.ScopeExit(
-                new Action(() =>
+            using (new ScopeExit(
+                () =>
                 {
                     DetailResultsCtl.BeginUpdate();
                     Loading = true;
-                }),
-                new Action(() =>
+                },
+                () =>
                 {
                     DetailResultsCtl.EndUpdate();
                     Loading = false;
-                })))
+                }))
             {
                 if (reason == LoadReason.Full)
                 {
