@@ -242,9 +242,9 @@ namespace LibCLR
                Bindings.Add(ctl, bind);
          }
          // to finalize
-         MethodInfo mit = Data.GetType().GetMethod("SetupGuiBinder", new Type[] { typeof(GuiBinder) });
-         if (mit != null)
-            mit.Invoke(mit.IsStatic ? null : Data, new object[] { this });
+         MethodInfo setup = Data.GetType().GetMethod("SetupGuiBinder", new Type[] { typeof(GuiBinder) });
+         if (setup != null)
+            setup.Invoke(setup.IsStatic ? null : Data, new object[] { this });
       }
       private static Control FindControl(Control parent, string name)  // recursive for child controls
       {
@@ -333,8 +333,8 @@ namespace LibCLR
             if (dataVal is List<string>)
             {
                string s = "";
-               foreach (string s2 in (List<string>)dataVal)
-                  s += (s == "" ? "" : ", ") + s2;
+               foreach (string item in (List<string>)dataVal)
+                  s += (s == "" ? "" : ", ") + item;
                dataVal = s;
             }
             else if (dataVal is decimal)
@@ -379,8 +379,7 @@ namespace LibCLR
             {
                if (Ctl.Text.Trim() == "")
                   return true;
-               decimal val;
-               if (!decimal.TryParse(Ctl.Text.Trim(), out val))
+               if (!decimal.TryParse(Ctl.Text.Trim(), out _))
                   return false;
             }
             else if (dataVal is int && Ctl.Text.Trim() != "" && !int.TryParse(Ctl.Text.Trim(), out _))

@@ -152,26 +152,26 @@ namespace LibCLR
 			return this;
 		}
 
-		public void DbToModel(DbStmt s)
+		public void DbToModel(DbStmt src)
 		{
 			foreach (var binding in Bindings)
 				if (binding.Value.ModelWriteable())
-					binding.Value.DbToModel(s, Data);
+					binding.Value.DbToModel(src, Data);
 			if (OnLoadedToModel != null)
 				OnLoadedToModel(Data);
 		}
 
-		public bool ModelToDb(DbStmt s)
+		public bool ModelToDb(DbStmt dest)
 		{
 			if (OnSavingToDb != null)
 				OnSavingToDb(Data);
 
 			foreach (var binding in Bindings)
 				if (binding.Value.ModelReadable())
-					binding.Value.SaveToDb(Data, s);
+					binding.Value.SaveToDb(Data, dest);
 
 			if (OnSavedToDb != null)
-				OnSavedToDb(s);
+				OnSavedToDb(dest);
 
 			return true;
 		}
@@ -217,7 +217,7 @@ namespace LibCLR
 			{
 				MemberInfo getter = null;
 				MemberInfo setter = null;
-				System.Type memberType = null;
+				Type memberType = null;
 
 				if (m.MemberType == MemberTypes.Property)
 				{

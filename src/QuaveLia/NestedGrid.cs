@@ -135,7 +135,7 @@ namespace QuaveLia
                     int rowNo = EditModeRowNo;
                     int nestedRowNo = EditModeNestedRowNo;
                     int colNo = EditModeColNo;
-                    bool ended = EndEditMode(commit: keyCode == Keys.Escape ? false : true);  // Ending a row will trigger a refresh from host, so EditModeRowNo et al will not be valid on the next method call
+                    bool ended = EndEditMode(commit: keyCode != Keys.Escape);  // Ending a row will trigger a refresh from host, so EditModeRowNo et al will not be valid on the next method call
 
                     if (ended && keyCode == Keys.Return)
                         StartEditModeNextCell(rowNo, nestedRowNo, colNo);               // Enter key shifts down, sort of like excel
@@ -200,8 +200,8 @@ namespace QuaveLia
         public Func<int, Column, bool> CanEditCell = (rowIx, col) => false;               // Is the cell at this column/row editable?
         public Func<int, int, Column, bool> CanEditNestedCell = (rowIx, nestedRowIx, col) => false; // Is the nested cell at this column/row editable?
 
-        public Func<int, Column, string, bool> CommitCell = (rowIx, colIx, strVal) => true;                 // Called when a cell edit ends with an enter; return true if edit is okay, false if not
-        public Func<int, int, Column, string, bool> CommitNestedCell = (rowIx, nestedRowIx, colIx, strVal) => true; // Called when a nested cell edit ends with an enter; return true if edit is okay, false if not
+        public Func<int, Column, string, bool> CommitCell = (rowIx, col, strVal) => true;                 // Called when a cell edit ends with an enter; return true if edit is okay, false if not
+        public Func<int, int, Column, string, bool> CommitNestedCell = (rowIx, nestedRowIx, col, strVal) => true; // Called when a nested cell edit ends with an enter; return true if edit is okay, false if not
 
         // SORT CONTROLS ////////////////////////////////////////////////////////////////////////
         // When the user clicks a header, SortFunc is called.  Column granularity sorting is
@@ -665,9 +665,9 @@ namespace QuaveLia
             }
             else
             {
-                var df = HitTest(e.Location);
+                var hti = HitTest(e.Location);
 
-                if (df.Equals(PressedItem))
+                if (hti.Equals(PressedItem))
                     HandleClick();
             }
         }
@@ -720,7 +720,7 @@ namespace QuaveLia
                 DragState = DragStateEnum.Move;
             else if (DragState == DragStateEnum.NestedPress)
                 DragState = DragStateEnum.NestedMove;
-            else if (e.Button == 0)
+            else if (e.Button == MouseButtons.None)
             {
                 if (hti.Where == HitTestInfo.WhereEnum.HeaderResize || hti.Where == HitTestInfo.WhereEnum.NestedHeaderResize)
                     CanvasCtl.Cursor = Cursors.VSplit;
@@ -1012,7 +1012,7 @@ namespace QuaveLia
 
         private Size ContentSize = new Size(0, 0);
 
-        private Pen HeaderDragBarPen = new Pen(Color.Black, 3);
+        private Pen HeaderDragBarPen = new Pen(Color.Black, HeaderBarWidth);
         private Pen GridLinePen = new Pen(Color.FromArgb(160, 160, 160));
         private Brush HighlightBrush = new SolidBrush(RgbToColor(GetSysColor(COLOR_HIGHLIGHT)));
         private Brush WindowBrush = new SolidBrush(RgbToColor(GetSysColor(COLOR_WINDOW)));
@@ -1022,13 +1022,13 @@ namespace QuaveLia
             int ctWidth = IconColWidth;
 
             foreach (var c in Columns)
-                ctWidth += (c.Width);
+                ctWidth += c.Width;
 
             int rowCt = GetRowCount();
 
-            for (int x = 0; x < rowCt; x++)
+            for (int rowIx = 0; rowIx < rowCt; rowIx++)
             {
-                if (GetExpanded(x))
+                if (GetExpanded(rowIx))
                 {
                     int nestedCtWidth = IconColWidth;
 
@@ -1144,8 +1144,8 @@ namespace QuaveLia
             {
                 if ((isNested && DragState == DragStateEnum.NestedMove) || (!isNested && DragState == DragStateEnum.Move))
                 {
-                    int h = GetColumnX(cols, DestDragColNo) - HScrollBar.Value;
-                    g.DrawLine(HeaderDragBarPen, h, r.Y, h, r.Bottom - 1);
+                    int barX = GetColumnX(cols, DestDragColNo) - HScrollBar.Value;
+                    g.DrawLine(HeaderDragBarPen, barX, r.Y, barX, r.Bottom - 1);
                 }
             }
         }
@@ -1264,9 +1264,9 @@ namespace QuaveLia
 
                     int nestedRowCt = GetNestedRowCount(i);
 
-                    for (int x = 0; x < nestedRowCt; x++)
+                    for (int nestedRowIx = 0; nestedRowIx < nestedRowCt; nestedRowIx++)
                     {
-                        DrawDataRow(e.Graphics, -VScrollBar.Value + y, NestedColumns, i, x, false, false, isNestedGrid: true, isLastRow: x == nestedRowCt - 1);
+                        DrawDataRow(e.Graphics, -VScrollBar.Value + y, NestedColumns, i, nestedRowIx, false, false, isNestedGrid: true, isLastRow: nestedRowIx == nestedRowCt - 1);
                         y += RowHeight;
                     }
                 }
@@ -1369,7 +1369,7 @@ namespace QuaveLia
                 ButtonFaceBrush = new SolidBrush(RgbToColor(GetSysColor(COLOR_BTNFACE)));
             }
 
-            private System.Windows.Forms.VisualStyles.VisualStyleRenderer GetHeaderRender(Column.HeaderStateEnum state)
+            private VisualStyleRenderer GetHeaderRender(Column.HeaderStateEnum state)
             {
                 if (state == Column.HeaderStateEnum.Hot)
                     return HotHeaderRender;
