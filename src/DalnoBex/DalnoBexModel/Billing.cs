@@ -51,9 +51,9 @@ namespace DalnoBex.DalnoBexModel
                 bool bIsPriIns = stmt.I("Bill Primary", 0) != 0;
                 bool bIsSecIns = stmt.I("Bill Secondary", 0) != 0;
                 bool bIsTerIns = stmt.I("Bill Tertiary", 0) != 0;
-                bool bIsPriBilled = (stmt.S("Primary Code", "").Trim() != ("")) && ((bIsPriIns) || (stmt.I("priBilled", 0) != 0));
-                bool bIsSecBilled = (stmt.S("Secondary Code", "").Trim() != ("")) && ((bIsSecIns) || (stmt.I("secBilled", 0) != 0));
-                bool bIsTerBilled = (stmt.S("Tertiary Code", "").Trim() != ("")) && ((bIsTerIns) || (stmt.I("terBilled", 0) != 0));
+                bool bIsPriBilled = (stmt.S("Primary Code", "").Trim() != "") && ((bIsPriIns) || (stmt.I("priBilled", 0) != 0));
+                bool bIsSecBilled = (stmt.S("Secondary Code", "").Trim() != "") && ((bIsSecIns) || (stmt.I("secBilled", 0) != 0));
+                bool bIsTerBilled = (stmt.S("Tertiary Code", "").Trim() != "") && ((bIsTerIns) || (stmt.I("terBilled", 0) != 0));
                 bool bInsuranceIsResponsible = IsInsuranceResponsible(bIsPriBilled, stmt.I("priAcceptAssign", 0), bIsSecBilled, stmt.I("secAcceptAssign", 0),
                 bIsTerBilled, stmt.I("terAcceptAssign", 0));
                 decimal dBillCopay = stmt.D("Copay", 0);

@@ -319,7 +319,7 @@ namespace DalnoBex.Modules.MovePatientCredit
 
 		internal bool CommitAmount(string strVal, int destRow, int destNestedRow)
 		{
-			int num = 0;
+			int step = 0;
 			try
 			{
 				if (DestBillRows.Count == 0) return true;
@@ -329,35 +329,35 @@ namespace DalnoBex.Modules.MovePatientCredit
 					ViewFactory.Inst.ShowError("Select a billing to move from.");
 					return false;
 				}
-				num = 1;
+				step = 1;
 				if (strVal.StartsWith("$")) strVal = strVal.Substring(1);
-				num = 2;
-				decimal num2 = 0;
+				step = 2;
+				decimal amount = 0;
 
 				if (strVal != "")
 				{
-					if (!decimal.TryParse(strVal, out num2))
+					if (!decimal.TryParse(strVal, out amount))
 					{
 						ViewFactory.Inst.ShowError("Invalid value");
 						return false;
 					}
-					else if (num2 < 0)
+					else if (amount < 0)
 					{
 						ViewFactory.Inst.ShowError("Amount to apply must be positive.");
 						return false;
 					}
 				}
-				num = 4;
-				if (destNestedRow == -1) DestBillRows[destRow].Apply = num2;
-				else DestBillRows[destRow].Lines[destNestedRow].Apply = num2;
-				num = 5;
+				step = 4;
+				if (destNestedRow == -1) DestBillRows[destRow].Apply = amount;
+				else DestBillRows[destRow].Lines[destNestedRow].Apply = amount;
+				step = 5;
 				CalcTotals();
-				num = 6;
+				step = 6;
 				return true;
 			}
 			catch (Exception ex)
 			{
-				ViewFactory.Inst.MessageBox("what?", string.Format("it happened ({0}). Your number is {1}. strVal = '{2}', destRow = {3}, destNestedRow = {4}, rowCt = {5}", ex.Message, num, strVal, destRow, destNestedRow, DestBillRows.Count), ViewFactory.MessageBoxType.Error);
+				ViewFactory.Inst.MessageBox("what?", string.Format("it happened ({0}). Your number is {1}. strVal = '{2}', destRow = {3}, destNestedRow = {4}, rowCt = {5}", ex.Message, step, strVal, destRow, destNestedRow, DestBillRows.Count), ViewFactory.MessageBoxType.Error);
 				if (destNestedRow != -1)
 				{
 					string str = "?";

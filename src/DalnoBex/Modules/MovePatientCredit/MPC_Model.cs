@@ -358,21 +358,21 @@ order by bd.[Item]
 
     private void InsertBillingDetailFromParms(Dictionary<string, object> vals, Welnenix.DataAccessLayer.DbStmt ts)
     {
-      var record = new List<string>();
+      var parColPairs = new List<string>();
       foreach (var kv in vals)
       {
         var columnName = kv.Key;
-        if (columnName.Any(c => !(char.IsLetterOrDigit(c))))
+        if (columnName.Any(c => !char.IsLetterOrDigit(c)))
         {
           var parName = new string(columnName.Select(c => char.IsLetterOrDigit(c) ? c : '_').ToArray());
-          record.Add(parName);
-          record.Add(kv.Key);
+          parColPairs.Add(parName);
+          parColPairs.Add(kv.Key);
           columnName = parName;
         }
         ts.AddPar(columnName, kv.Value);
       }
 
-      ts.InsertFromParameters("Billing Detail", record.ToArray());
+      ts.InsertFromParameters("Billing Detail", parColPairs.ToArray());
     }
 
     internal bool Post(SrcBillRow srcBill, List<DestBillRow> destBills, string srcTranCode, string destTranCode)
@@ -430,7 +430,7 @@ order by bd.[Item]
         stmt.AddPar("amount", srcAmount);
         stmt.Exec("update [Billing Header] set [Total] = [Total] + @amount, [Charges] = [Charges] + @amount where [Billing] = @billing");
 
-        Action<DestBillRow, decimal, int> addDestBilllingDetail = (destBill, amount, item) =>
+        Action<DestBillRow, decimal, int> addDestBillingDetail = (destBill, amount, item) =>
         {
           int subItem;
           if (item == -1)
@@ -475,7 +475,7 @@ order by bd.[Item]
           if (destBill.Apply != 0M)
           {
             destAmount += destBill.Apply;
-            addDestBilllingDetail(destBill, destBill.Apply, -1);
+            addDestBillingDetail(destBill, destBill.Apply, -1);
           }
           if (destBill.Lines != null) for (var i = 0; i < destBill.Lines.Count; ++i)
           {
@@ -483,7 +483,7 @@ order by bd.[Item]
               if (line.Apply != 0M)
               {
                 destAmount += line.Apply;
-                addDestBilllingDetail(destBill, line.Apply, line.Item);
+                addDestBillingDetail(destBill, line.Apply, line.Item);
               }
             }
           if (destAmount != 0M)
